@@ -1,0 +1,52 @@
+using System;
+
+[Serializable]
+public class CostMultiple
+{
+    public Item_Base[] items;
+    public int amount;
+
+    public CostMultiple()
+    {
+
+    }
+    public CostMultiple(Item_Base[] items, int amount)
+    {
+        this.items = items;
+        this.amount = amount;
+    }
+
+    /// <summary>
+    /// Matches by UniqueIndex, not by reference; a null entry in items would throw here, unlike in
+    /// HasEnoughInInventory.
+    /// </summary>
+    public bool ContainsItem(Item_Base item)
+    {
+        foreach (Item_Base checkItem in items)
+        {
+            // Check all items we can accept
+            if (checkItem.UniqueIndex == item.UniqueIndex)
+                return true;
+        }
+        return false;
+    }
+    /// <summary>
+    /// Sums counts of all accepted items, e.g. 2 of one and 3 of another meet an amount of 5.
+    /// </summary>
+    public bool HasEnoughInInventory(Inventory inventory)
+    {
+        int i = 0;
+        for (int j = 0; j < items.Length; j++)
+        {
+            // Null slots are skipped so an unassigned entry adds nothing.
+            if (items[j] == null)
+                continue;
+
+            // Add amount of required item in inventory
+            i += inventory.GetItemCount(items[j].UniqueName);
+        }
+
+        // Check if we have enough require item in inventory
+        return i >= amount;
+    }
+}

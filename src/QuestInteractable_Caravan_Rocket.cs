@@ -1,0 +1,6 @@
+using FMODUnity;
+using UnityEngine;
+
+public class QuestInteractable_Caravan_Rocket : QuestInteractable
+{
+}
