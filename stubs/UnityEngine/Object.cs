@@ -83,7 +83,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public override string name
         {
@@ -95,7 +94,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => gameObject.components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.InChildren<T>(includeInactive).ToArray();
 
         public T GetComponentInParent<T>()

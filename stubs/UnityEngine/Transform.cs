@@ -34,7 +34,6 @@ namespace UnityEngine
             set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
