@@ -72,6 +72,11 @@ namespace UnityEngine
         // Empties the scene and the host-side records so the next run starts clean.
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();

@@ -60,7 +60,10 @@ namespace UnityEngine
                 assets.AddRange(created);
                 for (int i = 0; i < items.Count; i++)
                 {
-                    created[i].name = Path.GetFileNameWithoutExtension(file);
+                    created[i].name = items[i].ValueKind == JsonValueKind.Object && items[i].TryGetProperty("name", out JsonElement name) ? name.GetString() : Path.GetFileNameWithoutExtension(file);
+                }
+                for (int i = 0; i < items.Count; i++)
+                {
                     Serializer.Populate(created[i], items[i], 0);
                 }
             }
@@ -110,10 +113,6 @@ namespace UnityEngine
                 {
                     field.SetValue(target, Read(default, field.FieldType, depth));
                 }
-            }
-            if (target is Object asset && json.ValueKind == JsonValueKind.Object && json.TryGetProperty("name", out JsonElement name))
-            {
-                asset.name = name.GetString();
             }
         }
 

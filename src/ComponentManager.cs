@@ -1,0 +1,4 @@
+public static class ComponentManager<T>
+{
+	public static T Value { get; set; }
+}

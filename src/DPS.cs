@@ -1,0 +1,7 @@
+public enum DPS
+{
+	Floor,
+	Ceiling,
+	FloorAndCeiling,
+	GoldSnapping
+}
