@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using FMODUnity;
 using UnityEngine;
 
 public static class ExtensionMethods
@@ -22,5 +23,13 @@ public static class ExtensionMethods
 	public static bool ContainsItems<T>(this ICollection<T> collection)
 	{
 		return collection != null && collection.Count > 0;
+	}
+
+	public static void PlaySafe(this StudioEventEmitter emitter)
+	{
+		if (emitter != null && emitter.isActiveAndEnabled)
+		{
+			emitter.Play();
+		}
 	}
 }

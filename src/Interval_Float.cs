@@ -12,4 +12,9 @@ public class Interval_Float
 	{
 		return Mathf.Lerp(minValue, maxValue, normalizedValue);
 	}
+
+	public float GetRandomValue()
+	{
+		return UnityEngine.Random.Range(minValue, maxValue);
+	}
 }

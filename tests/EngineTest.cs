@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,28 @@ public abstract class EngineTest
 		setup?.Invoke(component);
 		go.SetActive(true);
 		return component;
+	}
+
+	// The session as this machine sees it; joining players are copies of an inactive player prefab.
+	protected static Raft_Network Network(ulong local = 1, ulong host = 1)
+	{
+		GameObject prefab = new GameObject("player prefab", typeof(Network_Player), typeof(PlayerInventory));
+		prefab.SetActive(false);
+		return Make<Raft_Network>("network", n =>
+		{
+			n.LocalSteamID = new CSteamID(local);
+			n.HostID = new CSteamID(host);
+			n.playerPrefab = prefab.GetComponent<Network_Player>();
+		});
+	}
+
+	protected static Network_Player Player(ulong steamID = 1)
+	{
+		return Make<Network_Player>("player " + steamID, p =>
+		{
+			p.steamID = new CSteamID(steamID);
+			p.gameObject.AddComponent<PlayerInventory>();
+		});
 	}
 
 	protected static void Set(object target, string field, object value)

@@ -6,9 +6,10 @@ public class ItemTests : EngineTest
 {
 	static Item_Base Item(string name) => ItemManager.GetItemByName(name);
 
-	static PlayerInventory Player(params (string name, int amount)[] items)
+	static PlayerInventory Inventory(params (string name, int amount)[] items)
 	{
-		Network_Player player = Make<Network_Player>("player", p => p.gameObject.AddComponent<PlayerInventory>());
+		Network();
+		Network_Player player = Player();
 		foreach ((string name, int amount) in items)
 		{
 			player.Inventory.AddItem(name, amount);
@@ -74,7 +75,7 @@ public class ItemTests : EngineTest
 		recipe.Learned = true;
 		Assert.True(recipe.CanCraft);
 		recipe.NewCost = new[] { new CostMultiple(new[] { Item("Plank"), Item("Scrap") }, 5) };
-		PlayerInventory inventory = Player(("Plank", 2), ("Scrap", 2));
+		PlayerInventory inventory = Inventory(("Plank", 2), ("Scrap", 2));
 		Assert.False(recipe.HasEnoughResourcesToCraft(inventory));
 		inventory.AddItem("Scrap", 1);
 		Assert.True(recipe.HasEnoughResourcesToCraft(inventory));
@@ -98,7 +99,7 @@ public class ItemTests : EngineTest
 		CostMultiple cost = new CostMultiple(new[] { Item("Plank"), null, Item("Scrap") }, 4);
 		Assert.True(new CostMultiple(new[] { Item("Plank") }, 1).ContainsItem(Item("Plank")));
 		Assert.False(new CostMultiple(new[] { Item("Plank") }, 1).ContainsItem(Item("Scrap")));
-		PlayerInventory inventory = Player(("Plank", 1), ("Scrap", 2));
+		PlayerInventory inventory = Inventory(("Plank", 1), ("Scrap", 2));
 		Assert.False(cost.HasEnoughInInventory(inventory));
 		inventory.AddItem("Plank", 1);
 		Assert.True(cost.HasEnoughInInventory(inventory));
@@ -107,7 +108,7 @@ public class ItemTests : EngineTest
 	[Fact]
 	public void InventoryCountsAddsRemovesAndEquips()
 	{
-		PlayerInventory inventory = Player(("Rope", 3), ("Nail", 2), ("Rope", 2));
+		PlayerInventory inventory = Inventory(("Rope", 3), ("Nail", 2), ("Rope", 2));
 		Assert.Equal(5, inventory.GetItemCount("Rope"));
 		Assert.Contains("No item is named Gold", Output(() => inventory.AddItem("Gold", 1)));
 		Assert.Equal(0, inventory.GetItemCount("Gold"));
@@ -124,7 +125,7 @@ public class ItemTests : EngineTest
 	public void CostCollectionShowsCostsAgainstTheInventory()
 	{
 		GameObject prefab = new GameObject("box", typeof(RectTransform), typeof(BuildingUI_CostBox));
-		PlayerInventory inventory = Player(("Plank", 3), ("Nail", 1));
+		PlayerInventory inventory = Inventory(("Plank", 3), ("Nail", 1));
 		ComponentManager<PlayerInventory>.Value = null;
 		CostCollection row = Make<CostCollection>("row", c =>
 		{

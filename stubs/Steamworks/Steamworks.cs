@@ -30,6 +30,7 @@ namespace Steamworks
     {
         public static readonly List<(CSteamID receiver, object message)> sent = new List<(CSteamID receiver, object message)>();
         static readonly Queue<(CSteamID sender, object message)> incoming = new Queue<(CSteamID sender, object message)>();
+        static readonly Queue<(CSteamID remote, bool joined)> sessions = new Queue<(CSteamID remote, bool joined)>();
 
         public static bool SendP2PPacket(CSteamID receiver, object message, EP2PSend sendType)
         {
@@ -46,10 +47,22 @@ namespace Steamworks
             return any;
         }
 
+        // A remote player joins or leaves the session.
+        public static void Join(CSteamID remote) => sessions.Enqueue((remote, true));
+        public static void Leave(CSteamID remote) => sessions.Enqueue((remote, false));
+
+        public static bool ReadSessionEvent(out CSteamID remote, out bool joined)
+        {
+            bool any = sessions.TryDequeue(out (CSteamID remote, bool joined) session);
+            (remote, joined) = session;
+            return any;
+        }
+
         internal static void Clear()
         {
             sent.Clear();
             incoming.Clear();
+            sessions.Clear();
         }
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LandmarkEntitySpawner : MonoBehaviour
+{
+	public bool ShouldSpawn { get; set; } = true;
+}

@@ -1,0 +1,10 @@
+public enum Messages
+{
+	RotationComponentRotate,
+	RotationComponentSetRotation,
+	RotationComponentRequestRotation,
+	QuestEventInteract,
+	Balboa_BicyclePling,
+	RareMaterial,
+	QuestItems
+}

@@ -1,0 +1,37 @@
+using Steamworks;
+
+/// <summary>
+/// A behaviour that messages reach by its object index, through the network's NetworkIDManager.
+/// </summary>
+public class MonoBehaviour_ID_Network : MonoBehaviour_Network
+{
+	[UnityEngine.SerializeField]
+	private uint objectIndex;
+
+	private NetworkIDManager networkIDManager;
+
+	public uint ObjectIndex => objectIndex;
+
+	protected virtual void Awake()
+	{
+		Raft_Network network = ComponentManager<Raft_Network>.Value;
+		if (network != null)
+		{
+			networkIDManager = network.NetworkIDManager;
+			objectIndex = networkIDManager.AddNetworkID(this, objectIndex);
+		}
+	}
+
+	protected virtual void OnDestroy()
+	{
+		if (networkIDManager != null)
+		{
+			networkIDManager.RemoveNetworkID(this);
+		}
+	}
+
+	public virtual bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
+	{
+		return false;
+	}
+}

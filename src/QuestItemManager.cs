@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using Steamworks;
+using UnityEngine;
+
+/// <summary>
+/// The quest items the players share, counted by type; the host's counts are sent to the others.
+/// </summary>
+public class QuestItemManager : MonoBehaviour_ID_Network
+{
+	private readonly List<QuestItem> questItems = new List<QuestItem>();
+
+	private static QuestItemManager Instance => ComponentManager<QuestItemManager>.Value;
+
+	protected override void Awake()
+	{
+		base.Awake();
+		ComponentManager<QuestItemManager>.Value = this;
+	}
+
+	public static bool HasQuestItem(QuestItemType type, int amount)
+	{
+		QuestItem questItem = Instance.questItems.Find(q => q.item.questItemType == type);
+		return questItem != null && questItem.amount >= amount;
+	}
+
+	public static void AddQuestItem(QuestItemType type, int amount, bool sendToast)
+	{
+		QuestItem questItem = Instance.questItems.Find(q => q.item.questItemType == type);
+		if (questItem == null)
+		{
+			questItem = new QuestItem(GetSOQuestItemFromType(type), 0);
+			Instance.questItems.Add(questItem);
+		}
+		questItem.amount = Mathf.Clamp(questItem.amount + amount, 0, int.MaxValue);
+	}
+
+	public static SO_QuestItem GetSOQuestItemFromType(QuestItemType type)
+	{
+		return System.Array.Find(Resources.LoadAll<SO_QuestItem>("QuestItems"), item => item.questItemType == type);
+	}
+
+	public void SendModifiedQuestItemsMessage()
+	{
+		ComponentManager<Raft_Network>.Value.RPC(new Message_QuestItems(Messages.QuestItems, ComponentManager<Raft_Network>.Value.NetworkIDManager, ObjectIndex, questItems.ToArray()), Target.Other, EP2PSend.k_EP2PSendReliable);
+	}
+
+	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
+	{
+		if (msg.Type == Messages.QuestItems && !Raft_Network.IsHost)
+		{
+			questItems.Clear();
+			foreach (QuestItem questItem in (msg as Message_QuestItems).questItems)
+			{
+				questItems.Add(new QuestItem(questItem.item, questItem.amount));
+			}
+			return false;
+		}
+		return base.Deserialize(msg, remoteID);
+	}
+}

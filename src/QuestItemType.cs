@@ -1,0 +1,5 @@
+public enum QuestItemType
+{
+	Key,
+	Gear
+}
