@@ -44,4 +44,35 @@ public static class Helper
 		}
 		return fallback ? term : string.Empty;
 	}
+
+	public static bool HitAtCursor(out RaycastHit hit, float distance, int layerMask)
+	{
+		return RayFromCamera(out hit, distance, layerMask, QueryTriggerInteraction.UseGlobal);
+	}
+
+	/// <summary>
+	/// The interactable under the crosshair; a hit on a redirect gives the redirect's interactable,
+	/// which may be null to refuse the hit.
+	/// </summary>
+	public static RaycastInteractable FindInteractable(float distance, QueryTriggerInteraction queryTriggerInteraction)
+	{
+		if (!RayFromCamera(out RaycastHit hit, distance, ~0, queryTriggerInteraction))
+		{
+			return null;
+		}
+		RaycastInteractable_Redirect redirect = hit.transform.GetComponent<RaycastInteractable_Redirect>();
+		if (redirect != null)
+		{
+			return redirect.RaycastInteractable;
+		}
+		return hit.transform.GetComponentInParent<RaycastInteractable>();
+	}
+
+	// A ray from the local player's camera along its view.
+	private static bool RayFromCamera(out RaycastHit hit, float distance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+	{
+		hit = default(RaycastHit);
+		Network_Player player = ComponentManager<Network_Player>.Value;
+		return player != null && player.CameraTransform != null && Physics.Raycast(player.CameraTransform.position, player.CameraTransform.forward, out hit, distance, layerMask, queryTriggerInteraction);
+	}
 }

@@ -30,8 +30,16 @@ public class MonoBehaviour_ID_Network : MonoBehaviour_Network
 		}
 	}
 
+	// A message this behaviour does not handle goes on to the rotation components that track it.
 	public virtual bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
 	{
+		foreach (RotationComponent rotationComponent in FindObjectsOfType<RotationComponent>())
+		{
+			if (rotationComponent.targetTrackedNetworkID == this)
+			{
+				rotationComponent.Deserialize(msg, remoteID);
+			}
+		}
 		return false;
 	}
 }

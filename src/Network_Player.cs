@@ -5,9 +5,20 @@ public class Network_Player : MonoBehaviour
 {
 	public CSteamID steamID;
 
+	[SerializeField]
+	private Transform cameraTransform;
+
 	private Raft_Network network;
 
 	public PlayerInventory Inventory { get; private set; }
+
+	public Player PlayerScript { get; private set; }
+
+	public PersonController PersonController { get; private set; }
+
+	public Transform CameraTransform => cameraTransform;
+
+	public Vector3 FeetPosition => base.transform.position;
 
 	public bool IsLocalPlayer => network != null && steamID == network.LocalSteamID;
 
@@ -16,6 +27,8 @@ public class Network_Player : MonoBehaviour
 	{
 		network = ComponentManager<Raft_Network>.Value;
 		Inventory = GetComponentInChildren<PlayerInventory>(true);
+		PlayerScript = GetComponentInChildren<Player>(true);
+		PersonController = GetComponentInChildren<PersonController>(true);
 		if (network != null)
 		{
 			network.remoteUsers[steamID] = this;

@@ -51,7 +51,8 @@ public abstract class EngineTest
 
 	protected static void Set(object target, string field, object value)
 	{
-		Field(target.GetType(), field).SetValue(target, value);
+		FieldInfo info = Field(target.GetType(), field);
+		info.SetValue(target, info.FieldType.IsEnum ? Enum.ToObject(info.FieldType, value) : value);
 	}
 
 	protected static T Get<T>(object target, string field)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JusticeScale : MonoBehaviour
+{
+	public bool CanAddWeight { get; set; } = true;
+}
