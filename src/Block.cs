@@ -1,8 +1,13 @@
+using Steamworks;
 using UnityEngine;
 
-public class Block : MonoBehaviour
+public class Block : MonoBehaviour_ID_Network
 {
 	public DPS dpsType;
+
+	public Item_Base buildableItem;
+
+	public float weight = 1f;
 
 	[SerializeField]
 	private int maxHealth = 100;
@@ -11,13 +16,31 @@ public class Block : MonoBehaviour
 
 	public int MaxHealth => maxHealth;
 
-	private void Awake()
+	public int Health => health;
+
+	protected override void Awake()
 	{
+		base.Awake();
 		health = maxHealth;
 	}
 
 	public void SetHealth(int health)
 	{
 		this.health = Mathf.Clamp(health, 0, maxHealth);
+	}
+
+	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
+	{
+		if (msg.Type == Messages.BlockHealth)
+		{
+			SetHealth((msg as Message_BlockHealth).health);
+			return Raft_Network.IsHost;
+		}
+		if (msg.Type == Messages.RemoveBlock)
+		{
+			BlockCreator.RemoveBlock(this, null);
+			return Raft_Network.IsHost;
+		}
+		return base.Deserialize(msg, remoteID);
 	}
 }

@@ -73,7 +73,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             Give(entries, p_steamID);
         }
-        else if (entries[0].Contains("set") && entries.Length >= 3)
+        else if (entries[0].Contains("set") && !entries[0].Contains("reset") && entries.Length >= 3)
         {
             Set(entries, p_steamID);
         }
@@ -462,6 +462,89 @@ public partial class Cheat : MonoBehaviour_ID_Network
     public static void SetTargetTimeScale(float newScale)
     {
         TargetTimeScale = Mathf.Clamp(newScale, 0.01f, 150f);
+    }
+
+    private static int GetAmountFromEntries(string[] entries, int defaultAmount)
+    {
+        if (entries.Length >= 3 && int.TryParse(entries[2], out int amount))
+        {
+            return amount;
+        }
+        return defaultAmount;
+    }
+
+    private static void Give(string[] entries, CSteamID p_steamID)
+    {
+        if (IsSteamIDLocalPlayer(p_steamID) == false)
+        {
+            return;
+        }
+
+        List<Item_Base> allItems = ItemManager.GetAllItems();
+        Item_Base item = allItems.Find(i => i.UniqueName.Equals(entries[1], StringComparison.OrdinalIgnoreCase));
+        if (item == null)
+        {
+            item = allItems.Find(i => i.UniqueName.Contains(entries[1], StringComparison.OrdinalIgnoreCase));
+        }
+        if (item != null)
+        {
+            player.Inventory.AddItem(item.UniqueName, GetAmountFromEntries(entries, 1));
+        }
+    }
+
+    private static void Set(string[] entries, CSteamID p_steamID)
+    {
+        if (IsSteamIDLocalPlayer(p_steamID) == false || !float.TryParse(entries[2], out float amount))
+        {
+            return;
+        }
+
+        string commandString = entries[1];
+        if (commandString.Contains("durability", StringComparison.OrdinalIgnoreCase))
+        {
+            SetDurability(entries, p_steamID, (int)amount);
+        }
+        else if (commandString.Contains("frequency", StringComparison.OrdinalIgnoreCase))
+        {
+            Frequencies(entries, p_steamID, amount);
+        }
+        else if (commandString.Contains("blockhealth", StringComparison.OrdinalIgnoreCase))
+        {
+            SetBlockHealth(amount, p_steamID);
+        }
+        else if (commandString.Contains("timescale", StringComparison.OrdinalIgnoreCase))
+        {
+            SetTargetTimeScale(amount);
+        }
+    }
+
+    //fills a square of foundations around the raft's origin, size blocks out from it each way.
+    private static void Build(string[] entries, CSteamID p_steamID)
+    {
+        if (IsSteamIDLocalPlayer(p_steamID) == false)
+        {
+            return;
+        }
+
+        int size = 1;
+        if (entries.Length >= 2)
+        {
+            int.TryParse(entries[1], out size);
+        }
+        const float foundationSize = 1.5f;
+        PlacedBlockSet blockSet = new PlacedBlockSet { placedBlocks = BlockCreator.GetPlacedBlocks() };
+        Item_Base foundation = ItemManager.GetItemByName("Block_Foundation");
+        for (int x = -size; x <= size; x++)
+        {
+            for (int z = -size; z <= size; z++)
+            {
+                Vector3 localPosition = new Vector3(x, 0f, z) * foundationSize;
+                if (!IsBlockAtLocalPosition(localPosition, ref blockSet))
+                {
+                    BlockCreator.CreateBlock(foundation, localPosition);
+                }
+            }
+        }
     }
 
     private static void SetDurability(string[] entries, CSteamID p_steamID, int amount)

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Inventory : MonoBehaviour
 {
-	protected readonly List<Slot> slots = new List<Slot>();
+	public readonly List<Slot> slots = new List<Slot>();
 
 	public int GetItemCount(string uniqueItemName)
 	{

@@ -6,5 +6,11 @@ public enum Messages
 	QuestEventInteract,
 	Balboa_BicyclePling,
 	RareMaterial,
-	QuestItems
+	QuestItems,
+	ChatMessage,
+	BlockHealth,
+	RemoveBlock,
+	NoteUnlocked,
+	HazmatSuitEquip,
+	HazmatSuitUnEquip
 }

@@ -2,4 +2,5 @@ using UnityEngine;
 
 public class MouseLook : MonoBehaviour
 {
+	public float lerpSpeed = 1f;
 }

@@ -5,8 +5,11 @@ public class Network_Player : MonoBehaviour
 {
 	public CSteamID steamID;
 
-	[SerializeField]
-	private Transform cameraTransform;
+	public CharacterSettings characterSettings = new CharacterSettings();
+
+	public FlightCamera flightCamera;
+
+	public Transform cameraTransform;
 
 	private Raft_Network network;
 
@@ -15,6 +18,12 @@ public class Network_Player : MonoBehaviour
 	public Player PlayerScript { get; private set; }
 
 	public PersonController PersonController { get; private set; }
+
+	public HazmatSuit HazmatSuit { get; private set; }
+
+	public PlayerStats Stats { get; private set; }
+
+	public PlayerPickup PickupScript { get; private set; }
 
 	public Transform CameraTransform => cameraTransform;
 
@@ -29,6 +38,10 @@ public class Network_Player : MonoBehaviour
 		Inventory = GetComponentInChildren<PlayerInventory>(true);
 		PlayerScript = GetComponentInChildren<Player>(true);
 		PersonController = GetComponentInChildren<PersonController>(true);
+		HazmatSuit = GetComponentInChildren<HazmatSuit>(true);
+		Stats = GetComponentInChildren<PlayerStats>(true);
+		PickupScript = GetComponentInChildren<PlayerPickup>(true);
+		flightCamera = GetComponentInChildren<FlightCamera>(true);
 		if (network != null)
 		{
 			network.remoteUsers[steamID] = this;

@@ -39,6 +39,34 @@ public class QuestItemManager : MonoBehaviour_ID_Network
 		return System.Array.Find(Resources.LoadAll<SO_QuestItem>("QuestItems"), item => item.questItemType == type);
 	}
 
+	public static void LogAllQuestItems()
+	{
+		foreach (QuestItem questItem in Instance.questItems)
+		{
+			Debug.Log(questItem.item.questItemType + ": " + questItem.amount);
+		}
+	}
+
+	public static void ClearAllQuestItems()
+	{
+		Instance.questItems.Clear();
+	}
+
+	// The host adds the items and tells the others; a client asks the host to.
+	public void AddQuestItemsNetworked(bool sendToast, QuestItem questItem)
+	{
+		Raft_Network network = ComponentManager<Raft_Network>.Value;
+		if (Raft_Network.IsHost)
+		{
+			AddQuestItem(questItem.item.questItemType, questItem.amount, sendToast);
+			SendModifiedQuestItemsMessage();
+		}
+		else
+		{
+			network.SendP2P(network.HostID, new Message_QuestItems(Messages.QuestItems, network.NetworkIDManager, ObjectIndex, new QuestItem[1] { questItem }), EP2PSend.k_EP2PSendReliable);
+		}
+	}
+
 	public void SendModifiedQuestItemsMessage()
 	{
 		ComponentManager<Raft_Network>.Value.RPC(new Message_QuestItems(Messages.QuestItems, ComponentManager<Raft_Network>.Value.NetworkIDManager, ObjectIndex, questItems.ToArray()), Target.Other, EP2PSend.k_EP2PSendReliable);
@@ -46,7 +74,15 @@ public class QuestItemManager : MonoBehaviour_ID_Network
 
 	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
 	{
-		if (msg.Type == Messages.QuestItems && !Raft_Network.IsHost)
+		if (msg.Type == Messages.QuestItems && Raft_Network.IsHost)
+		{
+			foreach (QuestItem questItem in (msg as Message_QuestItems).questItems)
+			{
+				AddQuestItemsNetworked(true, questItem);
+			}
+			return false;
+		}
+		if (msg.Type == Messages.QuestItems)
 		{
 			questItems.Clear();
 			foreach (QuestItem questItem in (msg as Message_QuestItems).questItems)

@@ -94,6 +94,18 @@ public class Raft_Network : MonoBehaviour
 		return player;
 	}
 
+	public Network_Player GetPlayerFromName(string name)
+	{
+		foreach (Network_Player player in remoteUsers.Values)
+		{
+			if (player.characterSettings.Name.Equals(name, StringComparison.OrdinalIgnoreCase))
+			{
+				return player;
+			}
+		}
+		return null;
+	}
+
 	public Network_Player GetLocalPlayer()
 	{
 		return GetPlayerFromID(LocalSteamID);

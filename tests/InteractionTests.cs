@@ -23,7 +23,7 @@ public class InteractionTests : EngineTest
 			Transform camera = new GameObject("camera", typeof(MouseLook)).transform;
 			camera.SetParent(p.transform);
 			camera.localPosition = new Vector3(0f, 1.5f, 0f);
-			Set(p, "cameraTransform", camera);
+			p.cameraTransform = camera;
 		});
 	}
 

@@ -65,4 +65,16 @@ namespace Steamworks
             sessions.Clear();
         }
     }
+
+    // Achievements and stats are kept by the service; a reset is recorded here.
+    public static class SteamUserStats
+    {
+        public static int resets;
+
+        public static bool ResetAllStats(bool achievementsToo)
+        {
+            resets++;
+            return true;
+        }
+    }
 }

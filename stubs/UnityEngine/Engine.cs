@@ -26,8 +26,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.frameCount++;
-            Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
+            Time.deltaTime = deltaTime * Time.timeScale;
+            Time.time += Time.deltaTime;
             Input.NextFrame();
             Behaviour[] behaviours = objects.SelectMany(go => go.components).OfType<Behaviour>().ToArray();
             foreach (Behaviour b in behaviours.Where(b => b.isActiveAndEnabled && !b.started))
@@ -83,6 +83,7 @@ namespace UnityEngine
             Time.time = 0f;
             Time.deltaTime = 0f;
             Time.frameCount = 0;
+            Time.timeScale = 1f;
             Input.Clear();
             RenderSettings.customReflection = null;
             FMODUnity.RuntimeManager.played.Clear();
@@ -135,6 +136,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
+        public static float timeScale { get; set; } = 1f;
     }
 
     public enum KeyCode

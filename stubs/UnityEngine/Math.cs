@@ -212,5 +212,6 @@ namespace UnityEngine
         static System.Random random = new System.Random();
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 }

@@ -135,7 +135,7 @@ namespace UnityEngine
     // A render finishes on the frame after it was started.
     public class ReflectionProbe : Behaviour
     {
-        static int renders;
+        int renders;
         readonly Dictionary<int, int> startFrames = new Dictionary<int, int>();
 
         public int resolution { get; set; } = 128;

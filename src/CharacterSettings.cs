@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class CharacterSettings
+{
+	public string Name = string.Empty;
+}

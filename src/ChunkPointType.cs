@@ -1,0 +1,6 @@
+public enum ChunkPointType
+{
+	Landmark_Small,
+	Landmark_RadioTower,
+	Landmark_FloatingRaft
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CookingTable : MonoBehaviour
+{
+	public CookingRecipeType cookingType;
+}

@@ -1,0 +1,8 @@
+public class GraphicSettings
+{
+	public enum ReflectionMode
+	{
+		None,
+		Realtime
+	}
+}

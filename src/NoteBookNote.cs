@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NoteBookNote : ScriptableObject
+{
+	public int noteIndex;
+}

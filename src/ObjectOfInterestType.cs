@@ -1,0 +1,5 @@
+public enum ObjectOfInterestType
+{
+	Island,
+	Station
+}

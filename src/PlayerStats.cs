@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerStats : MonoBehaviour
+{
+	public BuffManager buffManager = new BuffManager();
+}

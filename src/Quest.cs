@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class Quest
+{
+	public QuestType questType;
+
+	public bool isQuestComplete;
+}

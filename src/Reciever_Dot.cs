@@ -1,0 +1,6 @@
+public class Reciever_Dot
+{
+	public ChunkPoint chunkPoint;
+
+	public bool targetedByReciever;
+}

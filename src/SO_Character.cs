@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SO_Character : ScriptableObject
+{
+	public string displayName;
+}

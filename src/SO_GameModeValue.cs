@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SO_GameModeValue : ScriptableObject
+{
+	public DomesticVariables domesticVariables;
+}

@@ -1,0 +1,6 @@
+public class WorldEvent
+{
+	public SO_WorldEvent eventData;
+
+	public bool isActive;
+}
