@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
         public Transform transform => collider.transform;
     }
 
@@ -97,7 +96,7 @@ namespace UnityEngine
                 float distance = collider.Cast(origin, direction, radius, maxDistance);
                 if (distance >= 0f)
                 {
-                    yield return new RaycastHit { collider = collider, distance = distance, point = origin + direction * distance };
+                    yield return new RaycastHit { collider = collider, distance = distance };
                 }
             }
         }
