@@ -526,10 +526,10 @@ public partial class Cheat : MonoBehaviour_ID_Network
             return;
         }
 
-        int size = 1;
-        if (entries.Length >= 2)
+        int size;
+        if (entries.Length < 2 || !int.TryParse(entries[1], out size))
         {
-            int.TryParse(entries[1], out size);
+            size = 1;
         }
         const float foundationSize = 1.5f;
         PlacedBlockSet blockSet = new PlacedBlockSet { placedBlocks = BlockCreator.GetPlacedBlocks() };

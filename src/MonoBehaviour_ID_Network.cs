@@ -1,11 +1,12 @@
 using Steamworks;
+using UnityEngine;
 
 /// <summary>
 /// A behaviour that messages reach by its object index, through the network's NetworkIDManager.
 /// </summary>
 public class MonoBehaviour_ID_Network : MonoBehaviour_Network
 {
-	[UnityEngine.SerializeField]
+	[SerializeField]
 	private uint objectIndex;
 
 	private NetworkIDManager networkIDManager;

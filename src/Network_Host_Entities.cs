@@ -6,7 +6,7 @@ using UnityEngine;
 public class Network_Host_Entities : MonoBehaviour
 {
 	[SerializeField]
-	private float sharkSpawnDistance = 20f;
+	private float spawnDistance = 20f;
 
 	private void Awake()
 	{
@@ -15,7 +15,7 @@ public class Network_Host_Entities : MonoBehaviour
 
 	public Vector3 GetSharkSpawnPosition()
 	{
-		return AroundRaft(sharkSpawnDistance) + Vector3.up * -2f;
+		return AroundRaft(spawnDistance) + Vector3.up * -2f;
 	}
 
 	// A place at the distance from the raft that no chunk point is near, if one is found.
@@ -35,7 +35,7 @@ public class Network_Host_Entities : MonoBehaviour
 
 	public bool GetBirdpackSpawnPosition(ref Vector3 position)
 	{
-		position = AroundRaft(sharkSpawnDistance) + Vector3.up * 20f;
+		position = AroundRaft(spawnDistance) + Vector3.up * 20f;
 		return true;
 	}
 
