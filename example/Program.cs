@@ -19,9 +19,17 @@ public static class Program
 		for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
 		{
 			int shown = chat.messages.Count;
-			if (line.Length > 0)
+			try
 			{
-				ChatManager.SendChatInput(line);
+				if (line.Length > 0)
+				{
+					ChatManager.SendChatInput(line);
+				}
+			}
+			catch (Exception e)
+			{
+				// As the engine does, a handler's exception is logged and the next line is read.
+				Console.WriteLine("Exception: " + e.Message);
 			}
 			Engine.Frame(0.1f);
 			chat.messages.Skip(shown).ToList().ForEach(message => Console.WriteLine("chat: " + message));
@@ -42,8 +50,8 @@ public static class Program
 		Object(canvas.transform, "Display texts", typeof(DisplayTextManager));
 		canvas.AddComponent<CanvasHelper>();
 		Transform world = Object(null, "World").transform;
-		Object(world, "Raft collision", typeof(RaftCollisionManager));
-		Transform raft = Object(world, "Raft", typeof(BlockCollisionConsolidator), typeof(Raft)).transform;
+		Transform raftCollision = Object(world, "Raft collision", typeof(RaftCollisionManager)).transform;
+		Transform raft = Object(raftCollision, "Raft", typeof(BlockCollisionConsolidator), typeof(Raft)).transform;
 		GameManager.Singleton.lockedPivot = Object(raft, "Locked pivot").transform;
 		GameObject bed = Object(raft, "Bed");
 		bed.tag = "RespawnPointBed";

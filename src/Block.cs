@@ -5,8 +5,6 @@ public class Block : MonoBehaviour_ID_Network
 {
 	public DPS dpsType;
 
-	public Item_Base buildableItem;
-
 	public float weight = 1f;
 
 	[SerializeField]

@@ -24,7 +24,6 @@ public static class BlockCreator
 		gameObject.transform.localPosition = localPosition;
 		gameObject.AddComponent<Collider>();
 		Block block = gameObject.AddComponent<Block>();
-		block.buildableItem = item;
 		gameObject.SetActive(true);
 		placedBlocks.Add(block);
 		return block;

@@ -45,7 +45,8 @@ public class Network_Host_Entities : MonoBehaviour
 		entity.SetActive(false);
 		entity.transform.position = position;
 		entity.AddComponent<Network_Entity>();
-		entity.AddComponent<RareMaterial>();
+		// The creatures' art isn't shipped: three blank placeholder materials.
+		entity.AddComponent<RareMaterial>().rareMaterials = new Material[] { new Material(), new Material(), new Material() };
 		bool domestic = type == AI_NetworkBehaviourType.Llama || type == AI_NetworkBehaviourType.Goat || type == AI_NetworkBehaviourType.Chicken;
 		AI_NetworkBehaviour behaviour = domestic ? entity.AddComponent<AI_NetworkBehaviour_Domestic>() : entity.AddComponent<AI_NetworkBehaviour>();
 		behaviour.behaviourType = type;

@@ -83,6 +83,15 @@ public class CheatTests : EngineTest
 	}
 
 	[Fact]
+	public void TheStartLogsALineThatThrowsAndRunsTheNext()
+	{
+		System.Console.SetIn(new System.IO.StringReader("/simulate\n/give plank 2\n"));
+		string output = Output(Program.Main);
+		Assert.Contains("Exception: ", output);
+		Assert.EndsWith("inventory: Plank x2" + System.Environment.NewLine, output);
+	}
+
+	[Fact]
 	public void PermissionStaysWithDevelopersAndNobodyHereIsOne()
 	{
 		Assert.False(Cheat.UseCheats);
@@ -117,6 +126,9 @@ public class CheatTests : EngineTest
 		Type("/set timescale 2");
 		Frames(1);
 		Assert.Equal(2f, Time.timeScale);
+		Rigidbody dropped = new GameObject("dropped").AddComponent<Rigidbody>();
+		Frames(1);
+		Assert.Equal(-9.81f * 0.2f, dropped.velocity.y, 3);
 		Type("/reset timescale");
 		Assert.Equal("Target timescale = 1", Chat.Last());
 		Frames(1);
@@ -238,7 +250,6 @@ public class CheatTests : EngineTest
 		Type("/animals starve");
 		Assert.All(llamas, llama => Assert.Equal(0f, llama.HungerTimer));
 		Join(2, "Bob");
-		llamas[0].GetComponent<RareMaterial>().rareMaterials = new Material[3];
 		Aim(58f);
 		Type("/animals changematerial 2");
 		Assert.Equal(2u, llamas[0].GetComponent<RareMaterial>().materialIndex);
@@ -259,9 +270,12 @@ public class CheatTests : EngineTest
 		Type("/tp raft");
 		Assert.Equal(new Vector3(1.5f, 0f, 1.5f), player.transform.position);
 		Assert.Same(GameManager.Singleton.lockedPivot, player.transform.parent);
-		Transform island = new GameObject("island").transform;
+		Transform island = new GameObject("island", typeof(ObjectOfInterest)).transform;
 		island.position = new Vector3(100f, 0f, 0f);
-		ObjectManager.objectsOfInterest[ObjectOfInterestType.Island] = island;
+		island.gameObject.SetActive(false);
+		Type("/tp isl");
+		Assert.Equal("Location Island is not active in hierarchy", Chat.Last());
+		island.gameObject.SetActive(true);
 		Type("/tp isl");
 		Assert.Equal(island.position, player.transform.position);
 		Assert.Null(player.transform.parent);
@@ -302,11 +316,11 @@ public class CheatTests : EngineTest
 		Type("/landmark floating");
 		Type("/set frequency 1");
 		Type("/raft target 10");
-		Transform collision = Object.FindObjectOfType<RaftCollisionManager>().transform;
-		Assert.Equal(new Vector3(0f, 0f, 20f), collision.position);
+		Transform raft = ComponentManager<Raft>.Value.transform;
+		Assert.Equal(new Vector3(0f, 0f, 20f), raft.position);
 		player.transform.position = new Vector3(3f, 0f, 3f);
 		Type("/raft unstuck");
-		Assert.Equal(new Vector3(3f, 0f, 3f), collision.position);
+		Assert.Equal(new Vector3(3f, 0f, 3f), raft.position);
 		Type("/set frequency 0 5678");
 		Assert.Equal(new[] { 5, 6, 7, 8 }, RecieverFrequency.AllFrequencies[0].numbers);
 		RecieverFrequency.AllFrequencies[0].numbers = new[] { 1, 2, 3, 4 };

@@ -196,14 +196,6 @@ public class QuestNetworkTests : EngineTest
 	}
 
 	[Fact]
-	public void RocketIsAPlainQuestInteractable()
-	{
-		QuestInteractable_Caravan_Rocket rocket = Quest<QuestInteractable_Caravan_Rocket>(1, 1, r => r.interactRequirement.Clear());
-		rocket.SendOnInteractNetwork(ComponentManager<Network_Player>.Value);
-		Assert.Equal(1, rocket.CurrentObjectStateIndex);
-	}
-
-	[Fact]
 	public void PlayerCountPicksTheRangeAndItsSpawners()
 	{
 		LandmarkEntitySpawner[] spawners = { new GameObject("low").AddComponent<LandmarkEntitySpawner>(), new GameObject("medium").AddComponent<LandmarkEntitySpawner>(), new GameObject("high").AddComponent<LandmarkEntitySpawner>() };

@@ -38,7 +38,7 @@ namespace UnityEngine
             Run(behaviours, "Update");
             foreach (Rigidbody body in objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<Rigidbody>().ToArray())
             {
-                body.Simulate(deltaTime);
+                body.Simulate(Time.deltaTime);
             }
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
