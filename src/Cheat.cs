@@ -145,7 +145,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             ComponentManager<ChatTextFieldController>.Value.AddUITextMessage("Raft weight = " + RaftWeightManager.FoundationWeight, p_steamID);
         }
-        else if (entries[0].Contains("reciever", StringComparison.OrdinalIgnoreCase) && entries.Length >= 1)
+        else if (entries[0].Contains("reciever", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             Reciever(entries, p_steamID);
         }
@@ -161,7 +161,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             EnvironmentLight(entries, p_steamID);
         }
-        else if (entries[0].Contains("simulate", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("simulate", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             Simulate(entries, p_steamID);
         }
@@ -177,19 +177,19 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             Recall(entries, p_steamID);
         }
-        else if (entries[0].Contains("worldeventstop", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("worldeventstop", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             WorldEventStop(entries, p_steamID);
         }
-        else if (entries[0].Contains("worldevent", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("worldevent", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             WorldEvent(entries, p_steamID);
         }
-        else if (entries[0].Contains("print", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("print", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             PrintCheat(entries, p_steamID);
         }
-        else if (entries[0].Contains("hazmat", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("hazmat", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             HandleHazmatSuit(entries, p_steamID);
         }
@@ -198,7 +198,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             HandleOldWater(entries, p_steamID);
         }
 
-        else if (entries[0].Contains("bakeblocks", StringComparison.OrdinalIgnoreCase))
+        else if (entries[0].Contains("bakeblocks", StringComparison.OrdinalIgnoreCase) && entries.Length >= 2)
         {
             HandleBakingBlocks(entries, p_steamID);
         }
@@ -661,7 +661,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             }
         }
         //moves raft to reciever dot.
-        else if (commandString.Equals("target"))
+        else if (commandString.Equals("target") && entries.Length >= 3)
         {
             Reciever reciever = FindObjectOfType<Reciever>();
             Vector3 target = Vector3.zero;
@@ -763,8 +763,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             return;
         }
 
-        int noteIndex = int.Parse(commandString);
-        if (noteIndex >= 0 && noteBook != null)
+        if (int.TryParse(commandString, out int noteIndex) && noteIndex >= 0 && noteBook != null)
         {
             noteBook.UnlockSpecificNoteNetworked(noteIndex, true);
             ComponentManager<ChatTextFieldController>.Value.AddUITextMessage("Unlocked note: " + noteIndex, player.steamID);
@@ -1452,7 +1451,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             return;
         }
-        if (entries[1] == string.Empty)
+        if (entries.Length < 2 || entries[1] == string.Empty)
         {
             return;
         }
@@ -1462,8 +1461,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         //iterate existing and destroy blocks
         List<Block> allCurrentBlocks = BlockCreator.GetPlacedBlocks();
 
-        uint radius = 1;
-        uint.TryParse(entries[1], out radius);
+        uint radius = uint.TryParse(entries[1], out uint parsedRadius) ? parsedRadius : 1;
         
         for (int i = 0; i < allCurrentBlocks.Count; i++)
         {
@@ -1542,7 +1540,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
         }
 
         string commandString = entries[1];
-        if (commandString.Contains("pickup"))
+        if (commandString.Contains("pickup") && entries.Length >= 3)
         {
             float radius = float.Parse(entries[2]);
             RaycastHit[] array = Physics.SphereCastAll(player.transform.position, radius, Vector3.up, float.PositiveInfinity, (int)LayerMasks.MASK_Item, QueryTriggerInteraction.Collide);

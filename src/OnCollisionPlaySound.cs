@@ -30,6 +30,12 @@ public class OnCollisionPlaySound : MonoBehaviour
 		}
 	}
 
+	private void OnDisable()
+	{
+		// Disabling stops the cooldown coroutine, so the flag it would have reset is reset here.
+		canPlaySound = true;
+	}
+
 	private IEnumerator ResetCooldown()
 	{
 		yield return new WaitForSeconds(cooldownTime);

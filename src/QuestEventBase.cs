@@ -279,7 +279,7 @@ public class QuestEventBase : MonoBehaviour_ID_Network
 		}
 		foreach (InteractRequirementItem item2 in consumedItemsOnInteract)
 		{
-			if (item2.inventoryItem != null && player.IsLocalPlayer)
+			if (item2.inventoryItem != null && player != null && player.IsLocalPlayer)
 			{
 				player.Inventory.RemoveItem(item2.inventoryItem.UniqueName, item2.amount);
 			}

@@ -216,16 +216,19 @@ public class RotationComponent : MonoBehaviour, IRaycastable
 			this.currentRotation = Mathf.Clamp(this.currentRotation, this.minRotation, this.maxRotation);
 		}
 		// Rebuilds the Euler angles from the one stored angle, so the other two components are
-		// zeroed; the negative axis variants fall through and leave the transform unchanged.
+		// zeroed; the negative axis variants turn the same component as the positive ones.
 		switch (rotationAxis)
 		{
 			case Axis.X:
+			case Axis.NX:
 				this.rotationTransform.localEulerAngles = new Vector3(this.currentRotation, 0, 0);
 				break;
 			case Axis.Y:
+			case Axis.NY:
 				this.rotationTransform.localEulerAngles = new Vector3(0, this.currentRotation, 0);
 				break;
 			case Axis.Z:
+			case Axis.NZ:
 				this.rotationTransform.localEulerAngles = new Vector3(0, 0, this.currentRotation);
 				break;
 		}
@@ -240,10 +243,13 @@ public class RotationComponent : MonoBehaviour, IRaycastable
         switch (this.rotationAxis)
         {
         case Axis.X:
+        case Axis.NX:
             return this.rotationTransform.localEulerAngles.x;
         case Axis.Y:
+        case Axis.NY:
             return this.rotationTransform.localEulerAngles.y;
         case Axis.Z:
+        case Axis.NZ:
             return this.rotationTransform.localEulerAngles.z;
         default:
             return 0f;

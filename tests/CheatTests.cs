@@ -85,7 +85,7 @@ public class CheatTests : EngineTest
 	[Fact]
 	public void TheStartLogsALineThatThrowsAndRunsTheNext()
 	{
-		System.Console.SetIn(new System.IO.StringReader("/simulate\n/give plank 2\n"));
+		System.Console.SetIn(new System.IO.StringReader("/set frequency 9 1234\n/give plank 2\n"));
 		string output = Output(Program.Main);
 		Assert.Contains("Exception: ", output);
 		Assert.EndsWith("inventory: Plank x2" + System.Environment.NewLine, output);

@@ -220,6 +220,18 @@ public class InteractionTests : EngineTest
 		Frames(1);
 		Assert.True(mouseLook.enabled);
 		Assert.Empty(Texts.shownTexts);
+
+		Engine.Reset();
+		Viewer();
+		wheel = Wheel(r =>
+		{
+			r.rotationAxis = Axis.NY;
+			r.transform.localEulerAngles = new Vector3(0f, 20f, 0f);
+		});
+		Frames(1);
+		Press(KeyCode.R, true, 2f);
+		Assert.Equal(22f, wheel.CurrentRotation, 3);
+		Assert.Equal(22f, wheel.transform.localEulerAngles.y, 3);
 	}
 
 	[Fact]
