@@ -59,7 +59,7 @@ public class Rope : MonoBehaviour
             base.enabled = false;
             return;
         }
-        bool flag = false;
+        bool moved = false;
         for (int i = 0; i < this.autoFollow.Length; i++)
         {
             Rope.RopeAutoFollow ropeAutoFollow = this.autoFollow[i];
@@ -68,14 +68,14 @@ public class Rope : MonoBehaviour
                 Transform transform = this.ropeParts[ropeAutoFollow.index];
                 // Once one part has moved, the later parts also store their positions so every
                 // cached value stays current.
-                if (flag || transform.position != ropeAutoFollow.lastRefreshPosition)
+                if (moved || transform.position != ropeAutoFollow.lastRefreshPosition)
                 {
-                    flag = true;
+                    moved = true;
                     ropeAutoFollow.lastRefreshPosition = transform.position;
                 }
             }
         }
-        if (flag)
+        if (moved)
         {
             this.Refresh();
         }
@@ -152,7 +152,7 @@ public class Rope : MonoBehaviour
                 }
                 else
                 {
-                    transform.transform.LookAt(this.ropeParts[i + 1].transform);
+                    transform.LookAt(this.ropeParts[i + 1]);
                     rotation = transform.rotation;
                 }
             }
@@ -161,15 +161,15 @@ public class Rope : MonoBehaviour
         {
             // Tiling scales with the straight distance from the first to the last part, not the
             // path through the middle; for example a diffuseTile.y of 2 on a 3 unit rope gives 6.
-            float num = Vector3.Distance(this.ropeParts[0].position, this.ropeParts[this.ropeParts.Length - 1].position);
+            float length = Vector3.Distance(this.ropeParts[0].position, this.ropeParts[this.ropeParts.Length - 1].position);
             if (this.propertyBlock == null)
             {
                 this.propertyBlock = new MaterialPropertyBlock();
             }
             // Reads the existing block first so other per-renderer properties survive the write.
             this.ropeMaterial.GetPropertyBlock(this.propertyBlock);
-            this.propertyBlock.SetVector("_NormalMap_ST", new Vector4(this.bumpTile.x, this.bumpTile.y * num));
-            this.propertyBlock.SetVector("_Diffuse_ST", new Vector4(this.diffuseTile.x, this.diffuseTile.y * num));
+            this.propertyBlock.SetVector("_NormalMap_ST", new Vector4(this.bumpTile.x, this.bumpTile.y * length));
+            this.propertyBlock.SetVector("_Diffuse_ST", new Vector4(this.diffuseTile.x, this.diffuseTile.y * length));
             this.ropeMaterial.SetPropertyBlock(this.propertyBlock);
         }
     }
