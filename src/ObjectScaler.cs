@@ -24,7 +24,7 @@ public class ObjectScaler : MonoBehaviour
 
 	private void OnEnable()
 	{
-		SetYScale(currentNormalizedValue);
+		SetScale(currentNormalizedValue);
 	}
 
 	private void OnValidate()
@@ -68,22 +68,22 @@ public class ObjectScaler : MonoBehaviour
 
 	public void SetNormalizedValue(float normalizedValue, bool instant)
 	{
-		if (!(base.gameObject == null))
+		if (base.gameObject != null)
 		{
 			if (!base.gameObject.activeInHierarchy || instant)
 			{
 				currentNormalizedValue = normalizedValue;
-				SetYScale(currentNormalizedValue);
+				SetScale(currentNormalizedValue);
 			}
 			else
 			{
 				StopAllCoroutines();
-				StartCoroutine(SetYPositionCoroutine(normalizedValue));
+				StartCoroutine(SetScaleCoroutine(normalizedValue));
 			}
 		}
 	}
 
-	private IEnumerator SetYPositionCoroutine(float normalizedValue)
+	private IEnumerator SetScaleCoroutine(float normalizedValue)
 	{
 		while (currentNormalizedValue != normalizedValue)
 		{
@@ -92,14 +92,14 @@ public class ObjectScaler : MonoBehaviour
 			{
 				currentNormalizedValue = normalizedValue;
 			}
-			SetYScale(currentNormalizedValue);
+			SetScale(currentNormalizedValue);
 			yield return null;
 		}
 		currentNormalizedValue = normalizedValue;
-		SetYScale(currentNormalizedValue);
+		SetScale(currentNormalizedValue);
 	}
 
-	private void SetYScale(float normalizedValue)
+	private void SetScale(float normalizedValue)
 	{
 		if (transformToScale == null)
 		{
