@@ -35,18 +35,18 @@ public class CostMultiple
     /// </summary>
     public bool HasEnoughInInventory(Inventory inventory)
     {
-        int i = 0;
-        for (int j = 0; j < items.Length; j++)
+        int count = 0;
+        for (int i = 0; i < items.Length; i++)
         {
             // Null slots are skipped so an unassigned entry adds nothing.
-            if (items[j] == null)
+            if (items[i] == null)
                 continue;
 
             // Add amount of required item in inventory
-            i += inventory.GetItemCount(items[j].UniqueName);
+            count += inventory.GetItemCount(items[i].UniqueName);
         }
 
         // Check if we have enough require item in inventory
-        return i >= amount;
+        return count >= amount;
     }
 }

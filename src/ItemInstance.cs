@@ -49,7 +49,7 @@ public class ItemInstance
     {
         get
         {
-            return ((float)Uses / (float)BaseItemMaxUses);
+            return (float)Uses / BaseItemMaxUses;
         }
     }
     public int UsesInStack

@@ -31,38 +31,38 @@ public class MeasureRotationDelta_Sound : MeasureRotationDelta
 	protected override void LateUpdate()
 	{
 		base.LateUpdate();
-		if (!(emitter_rotate != null))
+		if (emitter_rotate == null)
 		{
 			return;
 		}
-		float num = 0f;
+		float rotationDelta = 0f;
 		if (xRotation)
 		{
-			num = base.NormalizedRotationDelta.x;
+			rotationDelta = base.NormalizedRotationDelta.x;
 		}
 		else if (yRotation)
 		{
-			num = base.NormalizedRotationDelta.y;
+			rotationDelta = base.NormalizedRotationDelta.y;
 		}
 		else if (zRotation)
 		{
-			num = base.NormalizedRotationDelta.z;
+			rotationDelta = base.NormalizedRotationDelta.z;
 		}
-		num = Mathf.Abs(num);
+		rotationDelta = Mathf.Abs(rotationDelta);
 		if (emitterParameter != string.Empty)
 		{
 			float parameter = emitter_rotate.GetParameter(emitterParameter);
-			parameter = Mathf.Lerp(parameter, num, Time.deltaTime * emitterLerpSpeed);
+			parameter = Mathf.Lerp(parameter, rotationDelta, Time.deltaTime * emitterLerpSpeed);
 			emitter_rotate.SetParameter(emitterParameter, parameter);
 		}
 		if (emitter_rotate.IsPlaying())
 		{
-			if (stopAutomatically && num < minRequiredRotation)
+			if (stopAutomatically && rotationDelta < minRequiredRotation)
 			{
 				emitter_rotate.Stop();
 			}
 		}
-		else if (num >= minRequiredRotation)
+		else if (rotationDelta >= minRequiredRotation)
 		{
 			emitter_rotate.Play();
 		}

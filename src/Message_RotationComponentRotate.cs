@@ -10,7 +10,7 @@ public class Message_RotationComponentRotate : Message_NetworkBehaviour_ID
 		{
 			// The degree is carried as a fixed point int with four decimals; 1.23456 is sent as
 			// 12345 and read back as 1.2345, and truncation goes toward zero.
-			return (float)this.r / 10000f;
+			return this.r / 10000f;
 		}
 		set
 		{

@@ -13,7 +13,7 @@ public class Message_RotationComponentSetRotation : Message_NetworkBehaviour_ID
 		{
 			// Each Euler component is carried in hundredths of a degree; 123.456 becomes 12345,
 			// which reads back as 123.45.
-			return new Vector3((float)this.q / 100f, (float)this.w / 100f, (float)this.v / 100f);
+			return new Vector3(this.q / 100f, this.w / 100f, this.v / 100f);
 		}
 		set
 		{

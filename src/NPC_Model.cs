@@ -41,10 +41,9 @@ public class NPC_Model : MonoBehaviour
 	{
 		foreach (NPCVisual visual in visuals)
 		{
-			NPCVisualVariant[] array = visual.variants;
-			foreach (NPCVisualVariant nPCVisualVariant in array)
+			foreach (NPCVisualVariant variant in visual.variants)
 			{
-				nPCVisualVariant.skinnedRenderer = visual.skinnedRenderer;
+				variant.skinnedRenderer = visual.skinnedRenderer;
 			}
 		}
 	}

@@ -19,10 +19,9 @@ public class ParticleCollisionHandler : MonoBehaviour
 		}
 		List<ParticleCollisionEvent> list = new List<ParticleCollisionEvent>();
 		particleSystem.GetCollisionEvents(other, list);
-		foreach (ParticleCollisionEvent item in list)
+		foreach (ParticleCollisionEvent collisionEvent in list)
 		{
-			Vector3 intersection = item.intersection;
-			RuntimeManager.PlayOneShotSafe(eventref_collide, intersection);
+			RuntimeManager.PlayOneShotSafe(eventref_collide, collisionEvent.intersection);
 		}
 	}
 }

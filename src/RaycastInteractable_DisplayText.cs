@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +29,7 @@ public class RaycastInteractable_DisplayText : RaycastInteractable, IRaycastable
 	}
 	private void OnInspectorGUILocalizationTerm()
 	{
-		GUILayout.Label("Term: " + Helper.GetTerm(this.localizationTerm, false), Array.Empty<GUILayoutOption>());
+		GUILayout.Label("Term: " + Helper.GetTerm(this.localizationTerm, false));
 	}
 
 	protected virtual void OnIsRayed()

@@ -11,7 +11,7 @@ public class RaycastInteractable_DisplayText_ChildCount : RaycastInteractable_Di
     {
         // Text is shown only when the parent exists and has exactly the configured number of
         // children; otherwise any text already shown is hidden.
-        if (!(this.parent != null) || this.parent.childCount != this.childCount)
+        if (this.parent == null || this.parent.childCount != this.childCount)
         {
             if (this.isDisplayingText)
             {
