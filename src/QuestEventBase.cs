@@ -125,10 +125,10 @@ public class QuestEventBase : MonoBehaviour_ID_Network
 	public virtual void ResetFromCheat()
 	{
 		CurrentObjectStateIndex = 0;
-		Collider component = GetComponent<Collider>();
-		if (component != null)
+		Collider collider = GetComponent<Collider>();
+		if (collider != null)
 		{
-			component.enabled = true;
+			collider.enabled = true;
 		}
 		SendOnInteractEvent(null);
 	}
@@ -233,12 +233,12 @@ public class QuestEventBase : MonoBehaviour_ID_Network
 
 	public void SendOnInteractEvent(Network_Player p_player, bool atStart = false)
 	{
-		OnInteract?.Invoke(CurrentObjectStateIndex, atStart, p_player, arg4: true);
+		OnInteract?.Invoke(CurrentObjectStateIndex, atStart, p_player, true);
 	}
 
 	public void SendOnInteractFailEvent(Network_Player p_player, bool atStart = false)
 	{
-		OnInteractFail?.Invoke(CurrentObjectStateIndex, atStart, p_player, arg4: false);
+		OnInteractFail?.Invoke(CurrentObjectStateIndex, atStart, p_player, false);
 	}
 
 	public void RestoreObjectStateIndex(int objectStateIndex)
@@ -277,61 +277,60 @@ public class QuestEventBase : MonoBehaviour_ID_Network
 		{
 			return;
 		}
-		foreach (InteractRequirementItem item2 in consumedItemsOnInteract)
+		foreach (InteractRequirementItem item in consumedItemsOnInteract)
 		{
-			if (item2.inventoryItem != null && player != null && player.IsLocalPlayer)
+			if (item.inventoryItem != null && player != null && player.IsLocalPlayer)
 			{
-				player.Inventory.RemoveItem(item2.inventoryItem.UniqueName, item2.amount);
+				player.Inventory.RemoveItem(item.inventoryItem.UniqueName, item.amount);
 			}
 		}
 	}
 
 	public virtual void SendOnInteractNetwork(Network_Player interactingPlayer, bool forceSuccess = false)
 	{
-		ulong steamID = ((interactingPlayer == null) ? 0 : interactingPlayer.steamID.m_SteamID);
-		bool p_hasInventoryRequirement = HasInteractRequirementInventoryOnly(interactingPlayer);
-		Message_QuestEventInteract message_QuestEventInteract = new Message_QuestEventInteract(Messages.QuestEventInteract, Network.NetworkIDManager, ObjectIndex, CurrentObjectStateIndex, forceSuccess, p_hasInventoryRequirement, steamID);
+		ulong steamID = (interactingPlayer == null) ? 0 : interactingPlayer.steamID.m_SteamID;
+		bool hasInventoryRequirement = HasInteractRequirementInventoryOnly(interactingPlayer);
+		Message_QuestEventInteract message = new Message_QuestEventInteract(Messages.QuestEventInteract, Network.NetworkIDManager, ObjectIndex, CurrentObjectStateIndex, forceSuccess, hasInventoryRequirement, steamID);
 		if (Raft_Network.IsHost)
 		{
-			message_QuestEventInteract.interactSuccess = forceSuccess;
+			message.interactSuccess = forceSuccess;
 			if (!forceSuccess)
 			{
-				message_QuestEventInteract.interactSuccess = CanPlayerInteract(interactingPlayer, p_hasInventoryRequirement);
+				message.interactSuccess = CanPlayerInteract(interactingPlayer, hasInventoryRequirement);
 			}
-			Interact(interactingPlayer, message_QuestEventInteract.interactSuccess);
-			message_QuestEventInteract.interactIndex = CurrentObjectStateIndex;
+			Interact(interactingPlayer, message.interactSuccess);
+			message.interactIndex = CurrentObjectStateIndex;
 		}
 		if (Raft_Network.IsHost)
 		{
-			Network.RPC(message_QuestEventInteract, Target.Other, EP2PSend.k_EP2PSendReliable);
+			Network.RPC(message, Target.Other, EP2PSend.k_EP2PSendReliable);
 		}
 		else
 		{
-			Network.SendP2P(Network.HostID, message_QuestEventInteract, EP2PSend.k_EP2PSendReliable);
+			Network.SendP2P(Network.HostID, message, EP2PSend.k_EP2PSendReliable);
 		}
 	}
 
 	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
 	{
-		Messages type = msg.Type;
-		if (type == Messages.QuestEventInteract)
+		if (msg.Type == Messages.QuestEventInteract)
 		{
-			Message_QuestEventInteract message_QuestEventInteract = msg as Message_QuestEventInteract;
+			Message_QuestEventInteract message = msg as Message_QuestEventInteract;
 			if (Raft_Network.IsHost)
 			{
-				Network_Player playerFromID = Network.GetPlayerFromID(message_QuestEventInteract.SteamID);
-				if (playerFromID != null && playerFromID.steamID.m_SteamID != remoteID.m_SteamID)
+				Network_Player player = Network.GetPlayerFromID(message.SteamID);
+				if (player != null && player.steamID.m_SteamID != remoteID.m_SteamID)
 				{
 					return false;
 				}
-				bool flag = CanPlayerInteract(playerFromID, message_QuestEventInteract.hasInventoryRequirement);
-				Interact(playerFromID, flag);
-				message_QuestEventInteract.interactIndex = CurrentObjectStateIndex;
-				message_QuestEventInteract.interactSuccess = flag;
+				bool success = CanPlayerInteract(player, message.hasInventoryRequirement);
+				Interact(player, success);
+				message.interactIndex = CurrentObjectStateIndex;
+				message.interactSuccess = success;
 				return true;
 			}
-			CurrentObjectStateIndex = message_QuestEventInteract.interactIndex;
-			Interact(Network.GetPlayerFromID(message_QuestEventInteract.SteamID), message_QuestEventInteract.interactSuccess);
+			CurrentObjectStateIndex = message.interactIndex;
+			Interact(Network.GetPlayerFromID(message.SteamID), message.interactSuccess);
 			return false;
 		}
 		return base.Deserialize(msg, remoteID);
@@ -341,10 +340,10 @@ public class QuestEventBase : MonoBehaviour_ID_Network
 	{
 		if (turnOfColliderWhenNoInteractionIsAvailable)
 		{
-			Collider component = GetComponent<Collider>();
-			if (component != null)
+			Collider collider = GetComponent<Collider>();
+			if (collider != null)
 			{
-				component.enabled = CanStillBeInteractedWith;
+				collider.enabled = CanStillBeInteractedWith;
 			}
 		}
 	}

@@ -50,8 +50,7 @@ public class QuestInteractable_Balboa_Bicycle : QuestInteractable
 
 	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
 	{
-		Messages type = msg.Type;
-		if (type == Messages.Balboa_BicyclePling)
+		if (msg.Type == Messages.Balboa_BicyclePling)
 		{
 			Pling();
 			return false;
