@@ -66,10 +66,10 @@ public class ReflectionProbeUpdater : MonoBehaviour
                 this.lerpCoroutine = null;
             }
         } else if (SkyManager.ReflectionMode != GraphicSettings.ReflectionMode.None) {
-            int num = SkyManager.DesiredReflectionResolution;
+            int resolution = SkyManager.DesiredReflectionResolution;
             // Resolutions under 8 are ignored here, and any change rebuilds all render textures.
-            if (num >= 8 && this.probe.resolution != num) {
-                this.SetResolution (num);
+            if (resolution >= 8 && this.probe.resolution != resolution) {
+                this.SetResolution (resolution);
             }
             if (SkyManager.UsingCustomEnvironmentLight) {
                 if (this.probe.clearFlags != ReflectionProbeClearFlags.SolidColor) {
@@ -82,7 +82,7 @@ public class ReflectionProbeUpdater : MonoBehaviour
             if (this.probe.enabled) {
                 // Checked before the first render starts, so the result only matters on later
                 // frames.
-                bool flag = this.probe.IsFinishedRendering (this.probeRenderID);
+                bool finishedRendering = this.probe.IsFinishedRendering (this.probeRenderID);
                 if (this.probeRenderID == -1) {
                     this.renderTextureIndex = 0;
                     this.probeRenderID = this.probe.RenderProbe (this.renderTextureTMP);
@@ -92,7 +92,7 @@ public class ReflectionProbeUpdater : MonoBehaviour
                         this.timer = 0f;
                         // A copy happens only on an interval tick after the render finished; an
                         // unfinished render waits for the next interval instead of the next frame.
-                        if (flag && this.probeRenderID != 0) {
+                        if (finishedRendering && this.probeRenderID != 0) {
                             this.probeRenderID = 0;
                             // Index 0 writes buffer 0 and index 1 writes buffer 1; the blend
                             // starts before the index flips, so it still sees the buffer just

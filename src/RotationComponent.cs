@@ -200,12 +200,12 @@ public class RotationComponent : MonoBehaviour, IRaycastable
 		if (Raft_Network.IsHost)
 		{
 			Rotate(degree);
-			Message_RotationComponentSetRotation messagae = new Message_RotationComponentSetRotation(Messages.RotationComponentSetRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
-			network.RPC(messagae, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+			Message_RotationComponentSetRotation setRotationMessage = new Message_RotationComponentSetRotation(Messages.RotationComponentSetRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
+			network.RPC(setRotationMessage, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
 			return;
 		}
-		Message_RotationComponentRotate messagae2 = new Message_RotationComponentRotate(Messages.RotationComponentRotate, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, degree);
-		network.SendP2P(network.HostID, messagae2, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+		Message_RotationComponentRotate rotateMessage = new Message_RotationComponentRotate(Messages.RotationComponentRotate, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, degree);
+		network.SendP2P(network.HostID, rotateMessage, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
 	}
 
     protected void Rotate(float degree)
@@ -279,10 +279,10 @@ public class RotationComponent : MonoBehaviour, IRaycastable
 			{
 				if (!Raft_Network.IsHost)
 				{
-					Message_RotationComponentSetRotation rotationComponentSetRotation = msg as Message_RotationComponentSetRotation;
-					if (rotationComponentSetRotation != null)
+					Message_RotationComponentSetRotation setRotationMessage = msg as Message_RotationComponentSetRotation;
+					if (setRotationMessage != null)
 					{
-						SetRotation(rotationComponentSetRotation.Euler);
+						SetRotation(setRotationMessage.Euler);
 					}
 				}
 				else
@@ -293,14 +293,14 @@ public class RotationComponent : MonoBehaviour, IRaycastable
 		}
         else
         {
-			Message_RotationComponentRotate rc = msg as Message_RotationComponentRotate;
-            if (rc != null) {
+			Message_RotationComponentRotate rotateMessage = msg as Message_RotationComponentRotate;
+            if (rotateMessage != null) {
 
 				if (Raft_Network.IsHost)
 				{
-					Rotate(rc.Rotation);
-					Message_RotationComponentSetRotation messagae = new Message_RotationComponentSetRotation(Messages.RotationComponentSetRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
-					network.RPC(messagae, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+					Rotate(rotateMessage.Rotation);
+					Message_RotationComponentSetRotation setRotationMessage = new Message_RotationComponentSetRotation(Messages.RotationComponentSetRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
+					network.RPC(setRotationMessage, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
 					return false;
 				}
 				else

@@ -20,17 +20,17 @@ public class RotationComponent_Auto : RotationComponent
 	private float lastSendTimeStamp = 0f;
 	private void Update()
 	{
-		float num = GetRotationSpeed();
+		float speed = GetRotationSpeed();
 		if (this.invertRotation)
 		{
-			num *= -1f;
+			speed *= -1f;
 		}
 		// In Automatic mode the host broadcasts each frame's delta through RotateNetworked;
 		// everyone else rotates locally without sending.
 		if (this.networkUpdateMode == NetworkUpdateMode.Automatic && Raft_Network.IsHost) {
-			RotateNetworked(num * Time.deltaTime);
+			RotateNetworked(speed * Time.deltaTime);
 		} else {
-			Rotate(num * Time.deltaTime);
+			Rotate(speed * Time.deltaTime);
 		}
 		// In Parameters mode the host also sends its absolute angles, at most once every
 		// networkSendRateSeconds.
@@ -41,13 +41,11 @@ public class RotationComponent_Auto : RotationComponent
 	}
 	public override bool Deserialize(Message_NetworkBehaviour msg, CSteamID remoteID)
 	{
-		Messages type = msg.Type;
 		// The request message carries the SetRotation payload, so it is cast to that type before
 		// being handled.
-		if (type == Messages.RotationComponentRequestRotation)
+		if (msg.Type == Messages.RotationComponentRequestRotation)
 		{
-			Message_RotationComponentSetRotation rotationComponentSetRotation = msg as Message_RotationComponentSetRotation;
-			HandleClientSideRotationRequest(rotationComponentSetRotation);
+			HandleClientSideRotationRequest(msg as Message_RotationComponentSetRotation);
 		}
 		return base.Deserialize(msg, remoteID);
 	}
@@ -57,8 +55,8 @@ public class RotationComponent_Auto : RotationComponent
 		if ((Time.time - lastSendTimeStamp) > networkSendRateSeconds)
 		{
 			lastSendTimeStamp = Time.time;
-			Message_RotationComponentSetRotation messagae = new Message_RotationComponentSetRotation(Messages.RotationComponentRequestRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
-			network.RPC(messagae, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+			Message_RotationComponentSetRotation message = new Message_RotationComponentSetRotation(Messages.RotationComponentRequestRotation, network.NetworkIDManager, targetTrackedNetworkID.ObjectIndex, rotationTransform.localEulerAngles);
+			network.RPC(message, Target.Other, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
 		}
 	}
 
