@@ -400,58 +400,58 @@ public partial class Cheat : MonoBehaviour_ID_Network
                 for (int i = 0; i < amountDefaultToOne; i++)
                 {
                     //default to in front of player
-                    Vector3 b = networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward * 2;
+                    Vector3 spawnPosition = networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward * 2;
                     switch (type)
                     {
                         case AI_NetworkBehaviourType.Shark:
-                            b = networkHostEntities.GetSharkSpawnPosition();
+                            spawnPosition = networkHostEntities.GetSharkSpawnPosition();
                             break;
                         case AI_NetworkBehaviourType.PufferFish:
-                            b = (networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward * 4);
-                            if (b.y > -1f)
+                            spawnPosition = networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward * 4;
+                            if (spawnPosition.y > -1f)
                             {
-                                b.y = -1f;
+                                spawnPosition.y = -1f;
                             }
                             break;
                         case AI_NetworkBehaviourType.StoneBird:
                         case AI_NetworkBehaviourType.StoneBird_Caravan:
-                            b = networkPlayerFromID.FeetPosition + new Vector3(UnityEngine.Random.Range(3f, 10f), 10f, UnityEngine.Random.Range(3f, 10f));
-                            if (b.y < 15f)
+                            spawnPosition = networkPlayerFromID.FeetPosition + new Vector3(UnityEngine.Random.Range(3f, 10f), 10f, UnityEngine.Random.Range(3f, 10f));
+                            if (spawnPosition.y < 15f)
                             {
-                                b.y = 15f;
+                                spawnPosition.y = 15f;
                             }
                             break;
                         case AI_NetworkBehaviourType.Llama:
                         case AI_NetworkBehaviourType.Goat:
                         case AI_NetworkBehaviourType.Chicken:
                             //default to 1 meter infront.
-                            b = networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward;
+                            spawnPosition = networkPlayerFromID.FeetPosition + networkPlayerFromID.transform.forward;
                             break;
                         case AI_NetworkBehaviourType.Dolphin:
                         case AI_NetworkBehaviourType.Turtle:
                         case AI_NetworkBehaviourType.Stingray:
-                            if (!networkHostEntities.GetSpawnPositionDontCollideWithChunkPoint(ref b, 50f))
+                            if (!networkHostEntities.GetSpawnPositionDontCollideWithChunkPoint(ref spawnPosition, 50f))
                             {
                                 return;
                             }
                             break;
                         case AI_NetworkBehaviourType.Whale:
-                            if (!networkHostEntities.GetSpawnPositionDontCollideWithChunkPoint(ref b, 300f))
+                            if (!networkHostEntities.GetSpawnPositionDontCollideWithChunkPoint(ref spawnPosition, 300f))
                             {
                                 return;
                             }
                             break;
                         case AI_NetworkBehaviourType.BirdPack:
-                            if (!networkHostEntities.GetBirdpackSpawnPosition(ref b))
+                            if (!networkHostEntities.GetBirdpackSpawnPosition(ref spawnPosition))
                             {
                                 return;
                             }
                             break;
                     }
-                    AI_NetworkBehaviour network_Behaviour = networkHostEntities.CreateAINetworkBehaviour(type, b);
-                    if (network_Behaviour is AI_NetworkBehaviour_Domestic)
+                    AI_NetworkBehaviour behaviour = networkHostEntities.CreateAINetworkBehaviour(type, spawnPosition);
+                    if (behaviour is AI_NetworkBehaviour_Domestic)
                     {
-                        (network_Behaviour as AI_NetworkBehaviour_Domestic).QuickTameLate();
+                        (behaviour as AI_NetworkBehaviour_Domestic).QuickTameLate();
                     }
                 }
                 return;
@@ -629,8 +629,8 @@ public partial class Cheat : MonoBehaviour_ID_Network
             ChatTextFieldController chatTextFieldController = ComponentManager<ChatTextFieldController>.Value;
             if (player != null && chatTextFieldController != null)
             {
-                string s2 = "Quest '" + questByName.questType.ToString() + "' = " + questByName.isQuestComplete.ToString();
-                chatTextFieldController.AddUITextMessage(s2, player.steamID);
+                string questState = "Quest '" + questByName.questType.ToString() + "' = " + questByName.isQuestComplete.ToString();
+                chatTextFieldController.AddUITextMessage(questState, player.steamID);
             }
         }
     }
@@ -714,10 +714,10 @@ public partial class Cheat : MonoBehaviour_ID_Network
         }
 
         string commandString = entries[1];
-        bool p_clear = entries.Length == 3 && entries[2].Contains("lerp", StringComparison.OrdinalIgnoreCase);
+        bool lerp = entries.Length == 3 && entries[2].Contains("lerp", StringComparison.OrdinalIgnoreCase);
         if (!commandString.IsNullOrEmpty())
         {
-            weatherManager.SetWeather(commandString, !p_clear);
+            weatherManager.SetWeather(commandString, !lerp);
         }
     }
 
@@ -810,23 +810,23 @@ public partial class Cheat : MonoBehaviour_ID_Network
         {
             return;
         }
-        AI_NetworkBehaviour_Domestic[] networkBehaviour_Domestics = FindObjectsOfType<AI_NetworkBehaviour_Domestic>();
+        AI_NetworkBehaviour_Domestic[] domestics = FindObjectsOfType<AI_NetworkBehaviour_Domestic>();
         string commandString = entries[1];
         if (commandString.Contains("starve") && Raft_Network.IsHost)
         {
-            foreach (AI_NetworkBehaviour_Domestic network_Behaviour_Domestic in networkBehaviour_Domestics)
+            foreach (AI_NetworkBehaviour_Domestic domestic in domestics)
             {
-                network_Behaviour_Domestic.HungerTimer = 0;
+                domestic.HungerTimer = 0;
             }
             Debug.Log("Cheat::Starving animals");
             return;
         }
         if (commandString.Contains("feed") && Raft_Network.IsHost)
         {
-            foreach (AI_NetworkBehaviour_Domestic network_Behaviour_Domestic2 in networkBehaviour_Domestics)
+            foreach (AI_NetworkBehaviour_Domestic domestic in domestics)
             {
-                network_Behaviour_Domestic2.HungerTimer = GameModeValueManager.GetCurrentGameModeValue().domesticVariables.hungerGain;
-                network_Behaviour_Domestic2.SetToMoveState();
+                domestic.HungerTimer = GameModeValueManager.GetCurrentGameModeValue().domesticVariables.hungerGain;
+                domestic.SetToMoveState();
             }
             Debug.Log("Cheat::Feeding animals");
             return;
@@ -845,36 +845,36 @@ public partial class Cheat : MonoBehaviour_ID_Network
             return;
         }
         string commandString = entries[1];
-        float p_amount = 1f;
+        float amount = 1f;
         if (entries.Length >= 3 && !string.IsNullOrEmpty(entries[2]))
         {
             try
             {
-                p_amount = float.Parse(entries[2]);
+                amount = float.Parse(entries[2]);
             }
-            catch (Exception arg)
+            catch (Exception exception)
             {
-                Debug.Log(arg);
+                Debug.Log(exception);
             }
         }
         if ("acceleration".Contains(commandString, StringComparison.OrdinalIgnoreCase))
         {
-            player.flightCamera.accelerationSpeed = p_amount;
+            player.flightCamera.accelerationSpeed = amount;
             return;
         }
         if ("deacceleration".Contains(commandString, StringComparison.OrdinalIgnoreCase))
         {
-            player.flightCamera.deAccelerationSpeed = p_amount;
+            player.flightCamera.deAccelerationSpeed = amount;
             return;
         }
         if ("maxspeed".Contains(commandString, StringComparison.OrdinalIgnoreCase))
         {
-            player.flightCamera.maxVelocity = p_amount;
+            player.flightCamera.maxVelocity = amount;
             return;
         }
         if ("mouselerp".Contains(commandString, StringComparison.OrdinalIgnoreCase))
         {
-            player.flightCamera.mouseLookScript.lerpSpeed = p_amount;
+            player.flightCamera.mouseLookScript.lerpSpeed = amount;
             return;
         }
         if ("target".Contains(commandString, StringComparison.OrdinalIgnoreCase))
@@ -887,13 +887,13 @@ public partial class Cheat : MonoBehaviour_ID_Network
                     return;
                 }
                 Network_Player playerFromName = network.GetPlayerFromName(entries[2]);
-                player.flightCamera.cameraLockTarget = ((playerFromName != null) ? playerFromName.transform : null);
+                player.flightCamera.cameraLockTarget = (playerFromName != null) ? playerFromName.transform : null;
                 return;
             }
         }
         else if ("targetoffset".Contains(commandString, StringComparison.OrdinalIgnoreCase))
         {
-            player.flightCamera.cameraOffset = p_amount;
+            player.flightCamera.cameraOffset = amount;
         }
     }
 
@@ -1125,7 +1125,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             {
                 if (recipe.IsValid)
                 {
-                    player.Inventory.AddItem("Placeable_Recipe_" + recipe.name.Split(new char[1] { '_' }).Last(), 1);
+                    player.Inventory.AddItem("Placeable_Recipe_" + recipe.name.Split('_').Last(), 1);
                 }
             }
         }
@@ -1472,7 +1472,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
 
             float distanceFromPlayer = Vector3.Distance(networkPlayerFromID.FeetPosition, allCurrentBlocks[i].transform.position);
 
-            if (distanceFromPlayer <= (float)radius)
+            if (distanceFromPlayer <= radius)
             {
                 BlockCreator.RemoveBlock(allCurrentBlocks[i], networkPlayerFromID);
             }
@@ -1486,21 +1486,21 @@ public partial class Cheat : MonoBehaviour_ID_Network
             return;
         }
 
-        BlockCollisionConsolidator consc = ComponentManager<Raft>.Value.blockCollisionConsolidator;
+        BlockCollisionConsolidator consolidator = ComponentManager<Raft>.Value.blockCollisionConsolidator;
         if (entries[1].Contains("true", StringComparison.OrdinalIgnoreCase))
         {
-            if (consc.enabled == false)
+            if (consolidator.enabled == false)
             {
-                consc.enabled = true;
+                consolidator.enabled = true;
 
                 ChatManager.SendDebugChatMessage("Using meshcollider = true");
             }
         }
         else if (entries[1].Contains("false", StringComparison.OrdinalIgnoreCase))
         {
-            if (consc.enabled == true)
+            if (consolidator.enabled == true)
             {
-                consc.enabled = false;
+                consolidator.enabled = false;
                 ChatManager.SendDebugChatMessage("Using meshcollider = false");
             }
         }
@@ -1543,8 +1543,8 @@ public partial class Cheat : MonoBehaviour_ID_Network
         if (commandString.Contains("pickup") && entries.Length >= 3)
         {
             float radius = float.Parse(entries[2]);
-            RaycastHit[] array = Physics.SphereCastAll(player.transform.position, radius, Vector3.up, float.PositiveInfinity, (int)LayerMasks.MASK_Item, QueryTriggerInteraction.Collide);
-            foreach (RaycastHit hit in array)
+            RaycastHit[] hits = Physics.SphereCastAll(player.transform.position, radius, Vector3.up, float.PositiveInfinity, LayerMasks.MASK_Item, QueryTriggerInteraction.Collide);
+            foreach (RaycastHit hit in hits)
             {
                 PickupItem pickupItem = hit.transform.gameObject.GetComponent<PickupItem>();
                 if (pickupItem != null)
@@ -1594,7 +1594,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             commandString = entries[1];
         }
 
-        ReflectionProbeUpdater componentInChildren = player.GetComponentInChildren<ReflectionProbeUpdater>(true);
+        ReflectionProbeUpdater probeUpdater = player.GetComponentInChildren<ReflectionProbeUpdater>(true);
         if (commandString == string.Empty)
         {
             ForceReflectionsOff = !ForceReflectionsOff;
@@ -1615,30 +1615,30 @@ public partial class Cheat : MonoBehaviour_ID_Network
         }
         if (commandString.Contains("follow", StringComparison.OrdinalIgnoreCase))
         {
-            if (componentInChildren != null)
+            if (probeUpdater != null)
             {
-                componentInChildren.reflectionSphere.transform.position = player.transform.position + player.transform.forward;
-                if (componentInChildren.reflectionSphere.transform.parent == componentInChildren.transform)
+                probeUpdater.reflectionSphere.transform.position = player.transform.position + player.transform.forward;
+                if (probeUpdater.reflectionSphere.transform.parent == probeUpdater.transform)
                 {
-                    componentInChildren.reflectionSphere.transform.SetParentSafe(player.transform.parent);
+                    probeUpdater.reflectionSphere.transform.SetParentSafe(player.transform.parent);
                 }
                 else
                 {
-                    componentInChildren.reflectionSphere.transform.SetParentSafe(componentInChildren.transform);
+                    probeUpdater.reflectionSphere.transform.SetParentSafe(probeUpdater.transform);
                 }
-                ChatManager.LocalDebugChatMessage("Reflection sphere follow = " + ((componentInChildren.reflectionSphere.transform.parent == componentInChildren.transform) ? "On" : "Off"));
+                ChatManager.LocalDebugChatMessage("Reflection sphere follow = " + ((probeUpdater.reflectionSphere.transform.parent == probeUpdater.transform) ? "On" : "Off"));
                 return;
             }
         }
-        else if ("sphere".Contains(commandString, StringComparison.OrdinalIgnoreCase) && componentInChildren != null)
+        else if ("sphere".Contains(commandString, StringComparison.OrdinalIgnoreCase) && probeUpdater != null)
         {
-            componentInChildren.reflectionSphere.gameObject.SetActiveSafe(!componentInChildren.reflectionSphere.gameObject.activeSelf);
-            if (componentInChildren.reflectionSphere.gameObject.activeSelf)
+            probeUpdater.reflectionSphere.gameObject.SetActiveSafe(!probeUpdater.reflectionSphere.gameObject.activeSelf);
+            if (probeUpdater.reflectionSphere.gameObject.activeSelf)
             {
-                componentInChildren.reflectionSphere.transform.position = player.transform.position + player.transform.forward;
-                componentInChildren.reflectionSphere.transform.SetParentSafe(componentInChildren.transform);
+                probeUpdater.reflectionSphere.transform.position = player.transform.position + player.transform.forward;
+                probeUpdater.reflectionSphere.transform.SetParentSafe(probeUpdater.transform);
             }
-            ChatManager.LocalDebugChatMessage("Reflection sphere = " + (componentInChildren.reflectionSphere.gameObject.activeSelf ? "On" : "Off"));
+            ChatManager.LocalDebugChatMessage("Reflection sphere = " + (probeUpdater.reflectionSphere.gameObject.activeSelf ? "On" : "Off"));
         }
     }
 
@@ -1655,10 +1655,10 @@ public partial class Cheat : MonoBehaviour_ID_Network
             commandString = entries[1];
         }
 
-        PlayerEnvironmentLightManager componentInChildren = player.GetComponentInChildren<PlayerEnvironmentLightManager>(true);
+        PlayerEnvironmentLightManager lightManager = player.GetComponentInChildren<PlayerEnvironmentLightManager>(true);
 
-        componentInChildren.pointLight.gameObject.SetActiveSafe(!componentInChildren.pointLight.gameObject.activeSelf);
-        ChatManager.LocalDebugChatMessage("Environment light = " + (componentInChildren.pointLight.gameObject.activeSelf ? "On" : "Off"));
+        lightManager.pointLight.gameObject.SetActiveSafe(!lightManager.pointLight.gameObject.activeSelf);
+        ChatManager.LocalDebugChatMessage("Environment light = " + (lightManager.pointLight.gameObject.activeSelf ? "On" : "Off"));
 
     }
 
@@ -1730,10 +1730,10 @@ public partial class Cheat : MonoBehaviour_ID_Network
 
     private static void Nuke()
     {
-        Network_Entity[] array = FindObjectsOfType<Network_Entity>();
-        if (array.Length != 0)
+        Network_Entity[] entities = FindObjectsOfType<Network_Entity>();
+        if (entities.Length != 0)
         {
-            foreach (Network_Entity entity in array)
+            foreach (Network_Entity entity in entities)
             {
                 ComponentManager<Network_Host>.Value.DamageEntity(entity, entity.transform, 9999f, entity.transform.position, Vector3.up, EntityType.Player);
             }
@@ -1743,17 +1743,17 @@ public partial class Cheat : MonoBehaviour_ID_Network
     private static void Teleport(string[] entries, CSteamID p_steamID)
     {
         string entityName = entries[1];
-        Vector3 vector = Vector3.zero;
-        bool p_isOnRaft = false;
+        Vector3 targetPosition = Vector3.zero;
+        bool isOnRaft = false;
 
         //teleport to the raft's respawn bed
         if (IsSteamIDLocalPlayer(p_steamID) && entityName.Contains("raft", StringComparison.OrdinalIgnoreCase))
         {
-            GameObject gameObject = GameObject.FindWithTag("RespawnPointBed");
-            if (gameObject != null)
+            GameObject respawnBed = GameObject.FindWithTag("RespawnPointBed");
+            if (respawnBed != null)
             {
-                vector = gameObject.transform.position;
-                p_isOnRaft = true;
+                targetPosition = respawnBed.transform.position;
+                isOnRaft = true;
             }
         }
         //selection has no teleport target
@@ -1783,8 +1783,8 @@ public partial class Cheat : MonoBehaviour_ID_Network
             Network_Player playerFromName = GetPlayerFromName(entityName);
             if (playerFromName != null)
             {
-                vector = playerFromName.transform.position;
-                p_isOnRaft = playerFromName.transform.ParentedToRaft();
+                targetPosition = playerFromName.transform.position;
+                isOnRaft = playerFromName.transform.ParentedToRaft();
             }
             else
             {
@@ -1792,12 +1792,12 @@ public partial class Cheat : MonoBehaviour_ID_Network
                 {
                     if (type.ToString().Contains(entityName, StringComparison.OrdinalIgnoreCase))
                     {
-                        Transform obj = ObjectManager.GetObjectOfInterest(type);
-                        if (obj != null)
+                        Transform objectOfInterest = ObjectManager.GetObjectOfInterest(type);
+                        if (objectOfInterest != null)
                         {
-                            if (obj.gameObject.activeInHierarchy)
+                            if (objectOfInterest.gameObject.activeInHierarchy)
                             {
-                                vector = obj.position;
+                                targetPosition = objectOfInterest.position;
                             }
                             else
                             {
@@ -1824,11 +1824,11 @@ public partial class Cheat : MonoBehaviour_ID_Network
             return;
         }
         //I assume someone is doing teleporting
-        if (vector != Vector3.zero)
+        if (targetPosition != Vector3.zero)
         {
-            player.transform.SetParentSafe(p_isOnRaft ? GameManager.Singleton.lockedPivot : null);
+            player.transform.SetParentSafe(isOnRaft ? GameManager.Singleton.lockedPivot : null);
             player.PersonController.SwitchControllerType(ControllerType.Ground);
-            player.transform.position = vector;
+            player.transform.position = targetPosition;
         }
     }
 
@@ -1844,7 +1844,7 @@ public partial class Cheat : MonoBehaviour_ID_Network
             Block block = hit.transform.GetComponentInParent<Block>();
             if (block != null)
             {
-                block.SetHealth((int)((float)block.MaxHealth * amount));
+                block.SetHealth((int)(block.MaxHealth * amount));
                 BlockCreator.UpdateHealthNetwork(block);
             }
         }
@@ -1881,20 +1881,20 @@ public partial class Cheat : MonoBehaviour_ID_Network
                                 if (recipe.Result.UniqueName.Contains(entries[1], StringComparison.OrdinalIgnoreCase))
                                 {
                                     CostMultiple[] costs = recipe.RecipeCost;
-                                    int num = 0;
+                                    int slotIndex = 0;
                                     for (int i = 0; i < costs.Length; i++)
                                     {
                                         CookingTable_Slot slot = null;
                                         CostMultiple recipeCost = costs[i];
                                         for (int j = 0; j < recipeCost.amount; j++)
                                         {
-                                            slot = slots[num];
+                                            slot = slots[slotIndex];
                                             if (slot.CurrentItem != null)
                                             {
                                                 slot.OnPickupItem(null, slot, slot.CurrentItem);
                                             }
                                             slot.OnInsertItem(null, slot, new ItemInstance(recipeCost.items[0], 1, recipeCost.items[0].MaxUses));
-                                            num++;
+                                            slotIndex++;
                                         }
                                     }
                                     return;
